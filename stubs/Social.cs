@@ -1,6 +1,6 @@
 // Stand-in for the sign-in and leaderboard service (Social, with the Play Games platform behind
-// it): sign-in always succeeds; reported scores and achievements are kept and printed; showing the
-// leaderboard or the achievements prints what would be shown.
+// it): sign-in always succeeds and prints a line; reported scores and achievements are kept and
+// printed; showing the leaderboard or the achievements prints what would be shown.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -51,6 +51,7 @@ namespace UnityEngine
         {
             public void Authenticate(Action<bool> callback)
             {
+                Console.WriteLine("(signed in)");
                 callback(true);
             }
         }
