@@ -1549,8 +1549,8 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Doubles the credited amount. The balance gets the new addUp on top. Example: 12 earned
-    /// becomes 24, and 24 more coins are added.
+    /// Doubles the credited amount. The balance gets the other half of the new addUp. Example: 12
+    /// earned becomes 24, and 12 more coins are added.
     /// </summary>
     public void VideoReward_Func()
     {
@@ -1562,7 +1562,7 @@ public class GameManager : MonoBehaviour
             n++;
             addUpCoin.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = " " + addUp;
         }
-        currentBalanceValue += addUp;
+        currentBalanceValue += addUp / 2;
         currentBalance.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = "" + currentBalanceValue;
         AdcolonyScript.Instance.rewarded();
     }

@@ -751,9 +751,9 @@ public class LobbyScript : MonoBehaviour
 
         leftArrowButton.interactable = true;
         Debug.Log("N o   " + no);
-        // Scramble allows three steps up (4 to 7 letters) and spelling two (5 to 7); past that the
-        // length is held at 7 and the right arrow is disabled.
-        if (no > 3 && gameMode == "scramble")
+        // Scramble allows three steps up (4 to 7 letters) and spelling two (5 to 7); the last step
+        // holds the length at 7 and disables the right arrow.
+        if (no > 2 && gameMode == "scramble")
         {
 
             no = difficultmodenames.Length - 1;
