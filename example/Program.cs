@@ -51,8 +51,8 @@ static class Program
         Engine.RegisterScene(0, BuildLobby);
         Engine.RegisterScene(1, BuildGame);
         SceneManager.LoadScene(0);
-        // The lobby's first second, in which it splits the word list.
-        Run(Engine.FramesPerSecond + 1);
+        // The frame that loads the lobby, then its first second, in which it splits the word list.
+        Run(Engine.FramesPerSecond + 2);
         PrintScreen();
         string line;
         while (!Engine.quitRequested && (line = Console.ReadLine()) != null)
@@ -72,6 +72,8 @@ static class Program
         Script<ClickSoundManager>("ClickSoundManager");
         Script<AdcolonyScript>("AdcolonyScript");
         LobbyScript lobby = Script<LobbyScript>("Lobby");
+        // As set in the scene: the length starts at its lowest, so the left arrow is off.
+        Field<Button>(lobby, "leftArrowButton").interactable = false;
         Wire(lobby, "videoAd", () => AdcolonyScript.Instance.showTheAd());
         Wire(lobby, "leftArrowButton", lobby.Leftarrow_Func);
         Wire(lobby, "rightArrowButton", lobby.Rightarrow_Func);
