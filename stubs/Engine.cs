@@ -67,7 +67,7 @@ namespace UnityEngine
             bool was = activeInHierarchy;
             self = value;
             if (!was && activeInHierarchy)
-                foreach (MonoBehaviour script in Engine.Scripts.Where(s => s.awoken && s.gameObject.IsIn(this)).ToList())
+                foreach (MonoBehaviour script in Engine.Scripts.Where(s => s.awoken && s.gameObject.IsIn(this) && s.gameObject.activeInHierarchy).ToList())
                     Engine.Send(script, "OnEnable");
         }
 
@@ -230,7 +230,7 @@ namespace UnityEngine
     public static class Engine
     {
         public const int FramesPerSecond = 60;
-        public static long frame;
+        internal static long frame;
         public static bool quitRequested;
 
         internal static readonly List<Transform> roots = new List<Transform>();
