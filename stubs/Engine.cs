@@ -310,14 +310,12 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> All()
         {
-            Stack<Transform> stack = new Stack<Transform>(roots.AsEnumerable().Reverse());
-            while (stack.Count > 0)
-            {
-                Transform t = stack.Pop();
-                yield return t.gameObject;
-                for (int i = t.children.Count - 1; i >= 0; i--)
-                    stack.Push(t.children[i]);
-            }
+            return roots.ToList().SelectMany(Subtree);
+        }
+
+        static IEnumerable<GameObject> Subtree(Transform t)
+        {
+            return new[] { t.gameObject }.Concat(t.children.SelectMany(Subtree));
         }
 
         static IEnumerable<MonoBehaviour> Running()
@@ -357,15 +355,11 @@ namespace UnityEngine
             g.transform.parent = null;
             roots.Remove(g.transform);
             kept.Remove(g.transform);
-            Stack<Transform> stack = new Stack<Transform>(new[] { g.transform });
-            while (stack.Count > 0)
+            foreach (GameObject d in Subtree(g.transform))
             {
-                Transform t = stack.Pop();
-                t.gameObject.destroyed = true;
-                foreach (Component c in t.gameObject.components)
+                d.destroyed = true;
+                foreach (Component c in d.components)
                     c.destroyed = true;
-                foreach (Transform child in t.children)
-                    stack.Push(child);
             }
             scripts.RemoveAll(s => s.destroyed);
         }

@@ -211,8 +211,7 @@ public class GameTests
         }
         Assert.Equal(lit.OrderBy(n => n), lit);
         Assert.Equal(new[] { 1, 2, 3, 4 }, lit.Distinct());
-        string slots = s.Slots();
-        s.Spell(string.Concat("PLANT".Where((c, i) => slots[i] == '_')));
+        s.SpellPlant();
         s.EndRun();
         Assert.Equal(5, s.Lit());
         Assert.Equal("Multiplier  x10", s.Text("multiplierText"));

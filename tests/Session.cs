@@ -92,11 +92,17 @@ sealed class Session : IDisposable
         Do("OnPlayClick");
     }
 
-    /// <summary>Wins the five-letter round: in scramble all letters, in spelling the blanks.</summary>
-    public void WinPlant()
+    /// <summary>Spells the five-letter word: in scramble all letters, in spelling the blanks.</summary>
+    public void SpellPlant()
     {
         string slots = Slots();
         Spell(string.Concat("PLANT".Where((c, i) => slots[i] == '_')));
+    }
+
+    /// <summary>Wins the five-letter round and waits for the next one.</summary>
+    public void WinPlant()
+    {
+        SpellPlant();
         Do("wait 1");
     }
 
