@@ -751,7 +751,7 @@ public class GameManager : MonoBehaviour
         }
         if (!win)
         {
-            StartCoroutine(Wrong_Func());//Wrong
+            StartCoroutine("Wrong_Func");//Wrong
         }
     }
 
@@ -1272,7 +1272,7 @@ public class GameManager : MonoBehaviour
         else if (time < 0 && updatebool == false)
         {
             Debug.Log("wrong  " + win);
-            StopCoroutine(Wrong_Func());
+            StopCoroutine("Wrong_Func");
             multiplier = true;
             updatebool = true;
             hintButton.GetComponent<Button>().interactable = false;
@@ -1430,6 +1430,7 @@ public class GameManager : MonoBehaviour
             }
         }
         currentBalanceValue += no;
+        CoinBalanceUpdate_Func();
         // addUp keeps the credited amount so a rewarded video can double it.
         addUp = no;
         currentBalance.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = "" + currentBalanceValue;
@@ -1563,6 +1564,7 @@ public class GameManager : MonoBehaviour
             addUpCoin.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = " " + addUp;
         }
         currentBalanceValue += addUp / 2;
+        CoinBalanceUpdate_Func();
         currentBalance.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = "" + currentBalanceValue;
         AdcolonyScript.Instance.rewarded();
     }
@@ -1573,6 +1575,11 @@ public class GameManager : MonoBehaviour
     private void RequestInterstitial()
     {
         string adUnitId = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID";
+        // The previous run's ad is released before a new one is made.
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         // Initialize an InterstitialAd.
         interstitial = new InterstitialAd(adUnitId);
         interstitial.OnAdLoaded += HandleOnAdLoaded;

@@ -644,6 +644,7 @@ public class LobbyScript : MonoBehaviour
             Timerbutton.gameObject.SetActive(false);
             Infinitybutton.transform.localPosition = new Vector2(0, Infinitybutton.transform.localPosition.y);
             Infinitybutton.transform.GetChild(2).gameObject.SetActive(true);
+            timer_infinity = "Infinity";
             layoutblocker.SetActive(false);
 
             randomText.text = "5 - 7 random words";
@@ -774,9 +775,7 @@ public class LobbyScript : MonoBehaviour
     public void OnPlayClick()
     {
         ClickSoundManager.Instance.CLickClipPlay();
-        // LoadScene swaps the scene at once, so the loading coroutine started next runs only until
-        // this object is destroyed.
-        SceneManager.LoadScene(1);
+        // The loading coroutine shows the dots and then loads the game scene.
         StartCoroutine(LoadYourAsyncScene());
     }
     IEnumerator LoadYourAsyncScene()

@@ -27,9 +27,10 @@ public partial class WordManager : MonoBehaviour
         }
         else
         {
-            // Destroy takes effect at end of frame, so the rest of Awake still runs on the
-            // duplicate.
+            // Destroy takes effect at end of frame, so the duplicate returns here and leaves the
+            // words already parsed alone.
             Destroy(gameObject);
+            return;
         }
 
         DontDestroyOnLoad(this);
@@ -77,8 +78,8 @@ public partial class WordManager : MonoBehaviour
         foreach (var x in realstring)
         { c++;
             y++;
-            // A word ends on the character after its closing quote, so count reaches the word
-            // total only if one more character follows the last quote.
+            // A word ends on the character after its closing quote; a closing quote at the very
+            // end is counted after the loop.
             if (m == 2) { m = 0; count++; }
             
             if (m == 1)
@@ -97,6 +98,7 @@ public partial class WordManager : MonoBehaviour
             // Yields once every 500000 characters so long input does not block a single frame.
             if (c > 500000) { yield return new WaitForEndOfFrame(); c = 0; }
         }
+        if (m == 2) { count++; }
         Debug.LogError("count==" + count);
         if (count > 0)
             Debug.LogError("the last word=" + entirewords[count-1]);

@@ -175,9 +175,17 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public void StopCoroutine(IEnumerator routine)
+        public Coroutine StartCoroutine(string methodName)
         {
-            Engine.coroutines.RemoveAll(c => c.routine == routine);
+            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Coroutine coroutine = StartCoroutine((IEnumerator)method.Invoke(this, null));
+            coroutine.methodName = methodName;
+            return coroutine;
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            Engine.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName);
         }
 
         public static void print(object message)
@@ -190,6 +198,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string methodName;
         internal long resumeFrame;
         internal bool endOfFrame;
         internal AsyncOperation operation;

@@ -162,7 +162,7 @@ public class GameTests
     }
 
     [Fact]
-    public void TimeUp_ShowsTheAnswerScoreAndCoinsAndSavesTheBestScore()
+    public void TimeUp_ShowsTheAnswerScoreAndCoinsAndSavesTheCoinsAndBestScore()
     {
         using Session s = new Session();
         s.Play("scramble", true, "click rightArrowButton");
@@ -172,6 +172,7 @@ public class GameTests
         Assert.Equal("Your Score   1", s.Text("yourScoreText"));
         Assert.Equal("1", s.Text("addUpCoin"));
         Assert.Equal("251", s.Text("currentBalance"));
+        Assert.Equal("251", s.Pref("totalCoins"));
         Assert.Equal("1", s.Text("bestScoreText"));
         Assert.Equal("1", s.Pref("bestscores"));
         Assert.True(s.Pressable("homebutton") && s.Shown("videoButton"));
@@ -283,6 +284,18 @@ public class GameTests
             s.Do("wait 3");
             Assert.Equal("251", s.Text("totalCoinsText"));
         }
+        // A word file long enough to be split over two frames is kept whole for the next run.
+        string words = string.Concat(Enumerable.Repeat("\\\"stop\\\" ", 80000)) + "\\\"kitchen\\\"";
+        using (Session s = new Session(words: "{\"data\":{\"TextToPass\":\"" + words + "\"}}"))
+        {
+            for (int run = 0; run < 2; run++)
+            {
+                s.Play("scramble", false, "click rightArrowButton", "click rightArrowButton", "click rightArrowButton");
+                Assert.Equal("CEHIKNT", Sorted(s.Tiles().Select(t => t.letter)));
+                s.EndRun();
+                s.GoHome();
+            }
+        }
     }
 
     [Fact]
@@ -304,5 +317,6 @@ public class GameTests
         Assert.Equal("(video ad shown)\n", s.Printed);
         Assert.Equal("24", s.Text("addUpCoin").Trim());
         Assert.Equal("274", s.Text("currentBalance"));
+        Assert.Equal("274", s.Pref("totalCoins"));
     }
 }

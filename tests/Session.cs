@@ -5,7 +5,8 @@ using Xunit;
 
 /// <summary>
 /// The example run as a user runs it, one command at a time, with its own saved settings, player
-/// log and, when asked, the small word file in data/. A script's exception fails the test.
+/// log and, when asked, the small word file in data/ or a word file of its own. A script's
+/// exception fails the test.
 /// </summary>
 sealed class Session : IDisposable
 {
@@ -16,7 +17,7 @@ sealed class Session : IDisposable
     public string Screen { get; private set; }
     public string Printed { get; private set; }
 
-    public Session(string prefs = "", bool testWords = true)
+    public Session(string prefs = "", bool testWords = true, string words = null)
     {
         File.WriteAllText(Path.Combine(folder, "prefs.txt"), prefs.Replace(' ', '\n'));
         ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "example.dll"))
@@ -27,7 +28,12 @@ sealed class Session : IDisposable
         };
         start.Environment["PLAYER_PREFS_FILE"] = Path.Combine(folder, "prefs.txt");
         start.Environment["PLAYER_LOG_FILE"] = Path.Combine(folder, "player.log");
-        if (testWords)
+        if (words != null)
+        {
+            File.WriteAllText(Path.Combine(folder, "words.json"), words);
+            start.Environment["STREAMING_ASSETS_PATH"] = folder;
+        }
+        else if (testWords)
             start.Environment["STREAMING_ASSETS_PATH"] = Path.Combine(AppContext.BaseDirectory, "data");
         process = Process.Start(start);
         process.ErrorDataReceived += (sender, e) => { lock (errors) errors.AppendLine(e.Data); };
@@ -82,7 +88,7 @@ sealed class Session : IDisposable
             Do("click " + Tiles().First(t => t.pressable && t.letter == letter.ToString()).name);
     }
 
-    /// <summary>Chooses the mode and the timer or endless play, and plays.</summary>
+    /// <summary>Chooses the mode and the timer or endless play, and plays once the loading dots have run.</summary>
     public void Play(string mode, bool timer = false, params string[] choices)
     {
         Do("Gamemode_Func " + mode);
@@ -90,6 +96,7 @@ sealed class Session : IDisposable
             Do(choice);
         Do(timer ? "click Timerbutton" : "click Infinitybutton");
         Do("OnPlayClick");
+        Do("wait 1");
     }
 
     /// <summary>Spells the five-letter word: in scramble all letters, in spelling the blanks.</summary>
