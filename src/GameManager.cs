@@ -725,7 +725,7 @@ public class GameManager : MonoBehaviour
             }
             else if (count >= wordsplaceholder.Count - 1)
             {//All letters before the last one confirmed, it's win
-                StartCoroutine(Win_Func());
+                StartCoroutine("Win_Func");
                 val = true;
             }
             if (i == wordsplaceholder.Count - 1 && !val)
@@ -746,7 +746,7 @@ public class GameManager : MonoBehaviour
             if (wordsArray[i] == result)
             {
                 win = true;
-                StartCoroutine(Win_Func());//Win  
+                StartCoroutine("Win_Func");//Win  
             }
         }
         if (!win)
@@ -1101,6 +1101,9 @@ public class GameManager : MonoBehaviour
         clearButton.interactable = false;
         circleLayout.SetActive(true);
         timer.gameObject.SetActive(true);
+        // A win or wrong answer still waiting would set up the word again over the end screen.
+        StopCoroutine("Win_Func");
+        StopCoroutine("Wrong_Func");
 
         StartCoroutine(TimesUp_Func());
     }

@@ -250,6 +250,18 @@ public class GameTests
         s.Do("wait 3");
         Assert.True(s.Shown("yourScoreText") && s.Pressable("homebutton"));
         Assert.False(s.Shown("TimesUp") || s.Shown("backbutton"));
+        // Yes right after a right or a wrong word keeps the end screen and its answer.
+        foreach (string word in new[] { "PLANT", "OPTS" })
+        {
+            using Session quick = new Session();
+            quick.Play("scramble", false, Enumerable.Repeat("click rightArrowButton", word.Length - 4).ToArray());
+            quick.Spell(word);
+            quick.Do("click backbutton");
+            quick.Do("onYesClick");
+            quick.Do("wait 3");
+            Assert.True(quick.Pressable("homebutton") && !quick.Shown("backbutton"));
+            Assert.Contains(quick.Slots(), new[] { "PLANT", "STOP", "POTS", "TOPS" });
+        }
     }
 
     [Fact]
