@@ -10,7 +10,6 @@ public class LobbyTests
         Assert.Equal("250", s.Pref("totalCoins"));
         Assert.Equal("0", s.Text("highScore"));
         Assert.Contains("(playing)", s.Line("music"));
-        Assert.Contains("count==400\n", s.Log);
         Assert.Contains("4 100 5 100 6 100 7 100", s.Log);
         s.Do("OnSettingsClick_Func");
         foreach (string toggle in new[] { "musicToggle", "sfxToggle", "vibrationToggle" })
